@@ -1,0 +1,257 @@
+namespace IDManager.Proxy
+{
+    
+    
+    /// <summary>
+    /// A Client Proxy
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class IDManagerClient : System.ServiceModel.ClientBase<IDManager.ServiceContracts.IIDManager>, IDManager.ServiceContracts.IIDManager, System.IDisposable
+    {
+        private IDManagerClient _instance;
+        private string _endpointConfigurationName;
+        private string _remoteAddress;
+        private System.ServiceModel.EndpointAddress _endpointAddress;
+        private System.ServiceModel.Channels.Binding _binding;
+        /// <summary>
+        /// Check whether this proxy instance is available to use.
+        ///Returns TRUE if the instance can be used. Otherwise returns FALSE.
+        /// </summary>
+        private bool @__CheckProxyInstance()
+        {
+            try
+            {
+                if ((this._instance == null))
+                {
+                    return false;
+                }
+                if ((this._instance.State == System.ServiceModel.CommunicationState.Faulted))
+                {
+                    return false;
+                }
+                if ((this._instance.State == System.ServiceModel.CommunicationState.Closed))
+                {
+                    return false;
+                }
+                if ((this._instance.State == System.ServiceModel.CommunicationState.Closing))
+                {
+                    return false;
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Initialize the proxy instance
+        /// </summary>
+        private void @__InitProxyInstance()
+        {
+            try
+            {
+                if ((this._instance != null))
+                {
+                    if ((this._instance.State != System.ServiceModel.CommunicationState.Faulted))
+                    {
+                        this._instance.Close();
+                    }
+                    else
+                    {
+                        this._instance.Abort();
+                    }
+                }
+            }
+            catch
+            {
+            }
+            if ((this._binding != null))
+            {
+                this._instance = new IDManager.Proxy.IDManagerClient(this._binding, this._endpointAddress);
+                return;
+            }
+            if ((this._endpointAddress != null))
+            {
+                this._instance = new IDManager.Proxy.IDManagerClient(this._endpointConfigurationName, this._endpointAddress);
+                return;
+            }
+            if ((this._remoteAddress != null))
+            {
+                this._instance = new IDManager.Proxy.IDManagerClient(this._endpointConfigurationName, this._remoteAddress);
+                return;
+            }
+            if ((this._endpointConfigurationName != null))
+            {
+                this._instance = new IDManager.Proxy.IDManagerClient(this._endpointConfigurationName);
+                return;
+            }
+            this._instance = new IDManager.Proxy.IDManagerClient();
+        }
+
+        /// <summary>
+        /// Check whether the specified exception can cause the proxy instance to fault.
+        ///If this method returns TRUE, please be able to dispose and re-create the proxy instance.
+        ///If this method returns FALSE, the same exception will be raised every time using the proxy instance, even if the proxy instance is re-created.
+        /// </summary>
+        private bool @__CheckThrownException(System.Exception e)
+        {
+            if ((e is System.ServiceModel.Security.MessageSecurityException))
+            {
+                return true;
+            }
+            if ((e is System.ServiceModel.FaultException))
+            {
+                return false;
+            }
+            if ((e is System.ServiceModel.CommunicationException))
+            {
+                return true;
+            }
+            if ((e is System.TimeoutException))
+            {
+                return true;
+            }
+            return false;
+        }
+        void System.IDisposable.Dispose()
+        {
+            this.Close();
+        }
+
+        public void Close()
+        {
+            try
+            {
+                if ((this._instance != null))
+                {
+                    ((System.ServiceModel.ClientBase<IDManager.ServiceContracts.IIDManager>)(this._instance)).Close();
+                }
+                if ((System.Object.Equals(this._instance, this) == false))
+                {
+                    base.Close();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public void Abort()
+        {
+            try
+            {
+                if ((this._instance != null))
+                {
+                    ((System.ServiceModel.ClientBase<IDManager.ServiceContracts.IIDManager>)(this._instance)).Abort();
+                }
+                if ((System.Object.Equals(this._instance, this) == false))
+                {
+                    base.Abort();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public IDManagerClient() : 
+                base()
+        {
+            this._instance = this;
+        }
+
+        public IDManagerClient(string endpointConfigurationName) : 
+                base(endpointConfigurationName)
+        {
+            this._instance = this;
+            this._endpointConfigurationName = endpointConfigurationName;
+        }
+
+        public IDManagerClient(string endpointConfigurationName, string remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress)
+        {
+            this._instance = this;
+            this._endpointConfigurationName = endpointConfigurationName;
+            this._remoteAddress = remoteAddress;
+        }
+
+        public IDManagerClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress)
+        {
+            this._instance = this;
+            this._endpointConfigurationName = endpointConfigurationName;
+            this._endpointAddress = remoteAddress;
+        }
+
+        public IDManagerClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress)
+        {
+            this._instance = this;
+            this._binding = binding;
+            this._endpointAddress = remoteAddress;
+        }
+        public string GetNextID(string name, IDManager.DataContracts.NameValuePair[] context)
+        {
+            if ((this.@__CheckProxyInstance() == false))
+            {
+                this.@__InitProxyInstance();
+            }
+            try
+            {
+                return this._instance.Channel.GetNextID(name, context);
+            }
+            catch (System.Exception exception)
+            {
+                if ((this.@__CheckThrownException(exception) == false))
+                {
+                    throw;
+                }
+                this.@__InitProxyInstance();
+                return this._instance.Channel.GetNextID(name, context);
+            }
+        }
+        public string ShowNextID(string name, IDManager.DataContracts.NameValuePair[] context)
+        {
+            if ((this.@__CheckProxyInstance() == false))
+            {
+                this.@__InitProxyInstance();
+            }
+            try
+            {
+                return this._instance.Channel.ShowNextID(name, context);
+            }
+            catch (System.Exception exception)
+            {
+                if ((this.@__CheckThrownException(exception) == false))
+                {
+                    throw;
+                }
+                this.@__InitProxyInstance();
+                return this._instance.Channel.ShowNextID(name, context);
+            }
+        }
+        public void ReleaseID(string name, IDManager.DataContracts.NameValuePair[] context, string value)
+        {
+            if ((this.@__CheckProxyInstance() == false))
+            {
+                this.@__InitProxyInstance();
+            }
+            try
+            {
+                this._instance.Channel.ReleaseID(name, context, value);
+            }
+            catch (System.Exception exception)
+            {
+                if ((this.@__CheckThrownException(exception) == false))
+                {
+                    throw;
+                }
+                this.@__InitProxyInstance();
+                this._instance.Channel.ReleaseID(name, context, value);
+            }
+        }
+    }
+}
