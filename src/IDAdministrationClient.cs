@@ -210,6 +210,10 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
+                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                {
+                    throw;
+                }
                 return this._instance.Channel.AddCounter(counter);
             }
         }
@@ -250,6 +254,10 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
+                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                {
+                    throw;
+                }
                 this._instance.Channel.NullifyCounter(name, context);
             }
         }
@@ -270,6 +278,10 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
+                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                {
+                    throw;
+                }
                 this._instance.Channel.ReviseCounter(newCounter, oldCounter);
             }
         }

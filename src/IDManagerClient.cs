@@ -210,6 +210,10 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
+                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                {
+                    throw;
+                }
                 return this._instance.Channel.GetNextID(name, context);
             }
         }
@@ -250,6 +254,10 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
+                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                {
+                    throw;
+                }
                 this._instance.Channel.ReleaseID(name, context, value);
             }
         }
