@@ -116,6 +116,18 @@ namespace IDManager.Proxy
             }
             return false;
         }
+        /// <summary>
+        /// Check whether the specified exception may have come after the service did the call, as when its reply timed out or its connection dropped.
+        ///If this method returns TRUE, a call that changes the service's data must not be sent again.
+        /// </summary>
+        private bool @__CheckReplyLost(System.Exception e)
+        {
+            if ((e is System.TimeoutException))
+            {
+                return true;
+            }
+            return (e.GetType() == typeof(System.ServiceModel.CommunicationException));
+        }
         void System.IDisposable.Dispose()
         {
             this.Close();
@@ -210,7 +222,7 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
-                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                if ((this.@__CheckReplyLost(exception) == true))
                 {
                     throw;
                 }
@@ -254,7 +266,7 @@ namespace IDManager.Proxy
                     throw;
                 }
                 this.@__InitProxyInstance();
-                if (((exception is System.TimeoutException) || (exception.GetType() == typeof(System.ServiceModel.CommunicationException))))
+                if ((this.@__CheckReplyLost(exception) == true))
                 {
                     throw;
                 }
